@@ -1,0 +1,91 @@
+using Microsoft.Xna.Framework;
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using VBXSE;
+
+namespace ZeroHourRacer
+{
+    public class Field
+    {
+        private enum TileType {
+            Floor,
+            Wall
+        };
+        /// <summary>
+        /// Indexed [column, row]. The 64 bounds here and in the loops must match SIZE.
+        /// </summary>
+        private TileType[,] tiles = new TileType[64,64];
+        public const int SIZE = 64;
+        public const int TS = 64;
+        public List<Sprite> sprites;
+        public List<Wall> walls;
+        public int x = 0;
+        public int y = 0;
+
+        /// <summary>
+        /// x and y are field indices, not pixels: field (1, 0) starts 64 * 64 = 4096 px to the
+        /// right.
+        /// </summary>
+        public Field(int x = 0, int y = 0)
+        {
+            sprites = new List<Sprite>();
+            walls = new List<Wall>();
+            this.x = x;
+            this.y = y;
+            Random r = new Random();
+            for(int i = 0; i < 64; i++)
+            {
+                for(int j = 0; j < 64; j++)
+                {
+                    tiles[i, j] = TileType.Floor;
+                    // Each tile is a wall with chance 0.05, about 205 walls on average. Walls may
+                    // land anywhere, including under the car's start tile.
+                    if(r.NextDouble() < 0.05)
+                    {
+                        tiles[i, j] = TileType.Wall;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adds a sprite for every tile and a Wall for every wall tile. Calling it twice duplicates
+        /// both lists, so wall hits would count double.
+        /// </summary>
+        public void Show()
+        {
+            for(int i = 0; i < 64; i++)
+            {
+                for(int j = 0; j < 64; j++)
+                {
+                    String s = "floor";
+                    if(tiles[i, j] == TileType.Wall)
+                    {
+                        s = "wall";
+                        // World pixel position: tile (3, 5) of field (0, 0) is at (192, 320).
+                        walls.Add(new Wall(x * Field.TS * 64 + i * 64, y * Field.TS * 64 + j * 64));
+                    }
+                    sprites.Add(SpriteEngine.CreateSprite(s, x * Field.TS * 64 + i * 64, y * Field.TS * 64 + j * 64, 2));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Erases the sprites but does not clear the sprites or walls lists, so a later Show
+        /// appends to the old entries.
+        /// </summary>
+        public void Hide()
+        {
+            for(int i = 0; i < sprites.Count; i++)
+            {
+                SpriteEngine.EraseGObject(sprites[i]);
+            }
+        }
+    }
+}
