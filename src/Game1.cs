@@ -18,8 +18,8 @@ namespace ZeroHourRacer
         private static float playerMaxSpeedX = 400;
         private static float playerMaxSpeedY = 400;
         /// <summary>
-        /// Reaching full speed from rest takes 400 / 600 ≈ 0.67 s. Nothing caps the speed, so
-        /// holding a key keeps raising it past 400.
+        /// Reaching full speed from rest takes 400 / 600 ≈ 0.67 s. Update holds each speed within
+        /// plus or minus its maximum.
         /// </summary>
         private static float playerAccel = playerMaxSpeedX * 1.5f;
         Sprite player;
@@ -93,6 +93,8 @@ namespace ZeroHourRacer
                     playerSpeedX -= playerAccel * (float)gameTime.ElapsedGameTime.TotalSeconds;
                 if (newKeys.IsKeyDown(Keys.Right))
                     playerSpeedX += playerAccel * (float)gameTime.ElapsedGameTime.TotalSeconds;
+                playerSpeedX = MathHelper.Clamp(playerSpeedX, -playerMaxSpeedX, playerMaxSpeedX);
+                playerSpeedY = MathHelper.Clamp(playerSpeedY, -playerMaxSpeedY, playerMaxSpeedY);
 
                 float nextx = player.position.X + playerSpeedX * (float)gameTime.ElapsedGameTime.TotalSeconds;
                 float nexty = player.position.Y + playerSpeedY * (float)gameTime.ElapsedGameTime.TotalSeconds;
