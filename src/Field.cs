@@ -18,9 +18,9 @@ namespace ZeroHourRacer
             Wall
         };
         /// <summary>
-        /// Indexed [column, row]. The 64 bounds here and in the loops must match SIZE.
+        /// Indexed [column, row].
         /// </summary>
-        private TileType[,] tiles = new TileType[64,64];
+        private TileType[,] tiles = new TileType[SIZE,SIZE];
         public const int SIZE = 64;
         public const int TS = 64;
         public List<Sprite> sprites;
@@ -39,9 +39,9 @@ namespace ZeroHourRacer
             this.x = x;
             this.y = y;
             Random r = new Random();
-            for(int i = 0; i < 64; i++)
+            for(int i = 0; i < SIZE; i++)
             {
-                for(int j = 0; j < 64; j++)
+                for(int j = 0; j < SIZE; j++)
                 {
                     tiles[i, j] = TileType.Floor;
                     // Each tile is a wall with chance 0.05, about 205 walls on average. Walls may
@@ -60,18 +60,18 @@ namespace ZeroHourRacer
         /// </summary>
         public void Show()
         {
-            for(int i = 0; i < 64; i++)
+            for(int i = 0; i < SIZE; i++)
             {
-                for(int j = 0; j < 64; j++)
+                for(int j = 0; j < SIZE; j++)
                 {
                     String s = "floor";
                     if(tiles[i, j] == TileType.Wall)
                     {
                         s = "wall";
                         // World pixel position: tile (3, 5) of field (0, 0) is at (192, 320).
-                        walls.Add(new Wall(x * Field.TS * 64 + i * 64, y * Field.TS * 64 + j * 64));
+                        walls.Add(new Wall(x * Field.TS * SIZE + i * TS, y * Field.TS * SIZE + j * TS));
                     }
-                    sprites.Add(SpriteEngine.CreateSprite(s, x * Field.TS * 64 + i * 64, y * Field.TS * 64 + j * 64, 2));
+                    sprites.Add(SpriteEngine.CreateSprite(s, x * Field.TS * SIZE + i * TS, y * Field.TS * SIZE + j * TS, 2));
                 }
             }
         }
