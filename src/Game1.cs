@@ -112,8 +112,8 @@ namespace ZeroHourRacer
 
                 // The largest top-left position that keeps the 64 px car inside the field: 4096 -
                 // 64 = 4032.
-                int mx = Field.TS * 64 - Field.TS;
-                int my = Field.TS * 64 - Field.TS;
+                int mx = Field.TS * Field.SIZE - Field.TS;
+                int my = Field.TS * Field.SIZE - Field.TS;
 
                 // Clamp first, then reverse speed, so the car starts the next frame moving back
                 // into the field. Without the flip it would stay pinned against the edge.
